@@ -87,9 +87,8 @@ public class Scene7 : MonoBehaviour {
 		Souces.transform.DOScale(new Vector3(1, 1, 1), 1).SetEase(Ease.InOutBack);
 		GameObject.Find("Pick").GetComponent<AudioSource>().Play();
 
-		// This checks the drink counter Count, not Count2, so the old sauce is only moved aside
-		// once more than one drink has been picked.
-		if(Count > 1)
+		Count2 ++;
+		if(Count2 > 1)
 		{
 			GameObject.Find("Souceag").transform.DOMove(new Vector3(6.78f,-2.019976f,0),0);
 			GameObject.Find("Souceag2").transform.DOMove(new Vector3(6.78f,-2.019976f,0),0);
