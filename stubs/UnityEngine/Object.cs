@@ -205,7 +205,6 @@ namespace UnityEngine
 		public string tag
 		{
 			get { return gameObject.tag; }
-			set { gameObject.tag = value; }
 		}
 
 		public override string name
@@ -289,7 +288,6 @@ namespace UnityEngine
 		public Transform parent
 		{
 			get { return parentTransform; }
-			set { SetParent(value); }
 		}
 
 		public int childCount

@@ -134,11 +134,6 @@ namespace UnityEngine
 		{
 			get { return 1f / 60f; }
 		}
-
-		public static float time
-		{
-			get { return (float)now; }
-		}
 	}
 
 	/// <summary>
