@@ -26,12 +26,12 @@ public static class Example
 		if(words.Length == 0)
 			return;
 		Console.WriteLine("> " + line.Trim());
+		if(words[0].StartsWith("#"))
+			return;
 		try
 		{
 			switch(words[0])
 			{
-			case "#":
-				break;
 			case "wait":
 				Wait(Number(words[1]));
 				break;
