@@ -186,7 +186,7 @@ namespace UnityEngine
 					KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider>(trigger, other);
 					if(!trigger.Overlaps(other))
 						touching.Remove(pair);
-					else if(touching.Add(pair) && !trigger.destroyed)
+					else if(touching.Add(pair))
 						trigger.gameObject.Send("OnTriggerEnter", other);
 				}
 			}
