@@ -62,6 +62,7 @@ public class Scene4 : MonoBehaviour {
 			sp.GetComponent<tk2dSprite>().SetSprite("Item-"+GameManager.Instance.i_itemShapeSelcet+"-1D");
 		else
 		{
+			GameManager.Instance.itemName = sp.name;
 			sp.GetComponent<tk2dSprite>().SetSprite("Item-"+GameManager.Instance.i_itemShapeSelcet+"-"+GameManager.Instance.itemName+"D");
 			Debug.Log("ok change");
 		}

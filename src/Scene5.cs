@@ -237,6 +237,7 @@ public class Scene5 : MonoBehaviour
 		}
         else
 		{
+			GameManager.Instance.itemName = sp.name;
 			sp.GetComponent<tk2dSprite>().SetSprite("Item-" + GameManager.Instance.i_itemShapeSelcet + "-" + GameManager.Instance.itemName + "F");
             Debug.Log("ok change");
         }

@@ -64,6 +64,17 @@ public class RuleTests : Play
 	}
 
 	[Theory]
+	[InlineData(4, "Scene4", "Item-4-3D")]
+	[InlineData(5, "Scene5", "Item-4-3F")]
+	public void ADippedPieceOfShapeFourTakesItsOwnSprite(int level, string scene, string sprite)
+	{
+		Start(level, 0.1f);
+		Example.Send(scene, "DipItem", "@3");
+		Example.Wait(2.1f);
+		Assert.Equal(sprite, SpriteOf("3"));
+	}
+
+	[Theory]
 	[InlineData(4, "Scene4", "Plate")]
 	[InlineData(5, "Scene5", "Plate")]
 	[InlineData(6, "Scene6", "Plate2")]
