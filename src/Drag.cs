@@ -118,6 +118,7 @@ public class Drag : MonoBehaviour
 							// Removing this component first stops the same drop from firing again
 							// on the next drag frame.
 							Destroy(this.gameObject.GetComponent<Drag>());
+							Cursor.visible = true;
 							GameObject.Find("Hint").transform.DOMove(new Vector3(-11.01f, 0.7f, 0f), 0.5f, false).SetEase(Ease.OutBack);
 							GameObject.Find("Scene3").GetComponent<Scene3>().EggBreakAnim(this.gameObject);
 						}
@@ -173,6 +174,7 @@ public class Drag : MonoBehaviour
 								// no longer be picked up.
 								Destroy(this.gameObject.GetComponent<Drag>());
 								Destroy(this.gameObject.GetComponent<BoxCollider>());
+								Cursor.visible = true;
 								// Cleared so the next piece has to be dipped again before it can
 								// be plated.
 								GameManager.Instance.b_Dip = false;
@@ -195,6 +197,7 @@ public class Drag : MonoBehaviour
 						if(this.gameObject.transform.position.y > -1.0f)
 						{
 							Destroy(this.gameObject.GetComponent<Drag>());
+							Cursor.visible = true;
 							GameObject.Find("Hint").transform.DOMove(new Vector3(-11.01f, 0.7f, 0f), 0.5f, false).SetEase(Ease.OutBack);
 							GameObject.Find("Scene5").GetComponent<Scene5>().FloarAdd(this.gameObject);
 						}
@@ -213,6 +216,7 @@ public class Drag : MonoBehaviour
 						if(this.gameObject.transform.position.y > -1.0f)
 						{
 							Destroy(this.gameObject.GetComponent<Drag>());
+							Cursor.visible = true;
 							GameObject.Find("Hint").transform.DOMove(new Vector3(-11.01f, 0.7f, 0f), 0.5f, false).SetEase(Ease.OutBack);
 							GameObject.Find("Scene5").GetComponent<Scene5>().CornAdd(this.gameObject);
 						}
@@ -231,6 +235,7 @@ public class Drag : MonoBehaviour
 						if(this.gameObject.transform.position.y > -1.0f)
 						{
 							Destroy(this.gameObject.GetComponent<Drag>());
+							Cursor.visible = true;
 							GameObject.Find("Hint").transform.DOMove(new Vector3(-11.01f, 0.7f, 0f), 0.5f, false).SetEase(Ease.OutBack);
 							GameObject.Find("Scene5").GetComponent<Scene5>().RedChilliAdd(this.gameObject);
 						}
@@ -249,6 +254,7 @@ public class Drag : MonoBehaviour
 						if(this.gameObject.transform.position.y > -1.0f)
 						{
 							Destroy(this.gameObject.GetComponent<Drag>());
+							Cursor.visible = true;
 							GameObject.Find("Hint").transform.DOMove(new Vector3(-11.01f, 0.7f, 0f), 0.5f, false).SetEase(Ease.OutBack);
 							GameObject.Find("Scene5").GetComponent<Scene5>().SaltAdd(this.gameObject);
 						}
@@ -267,6 +273,7 @@ public class Drag : MonoBehaviour
 						if(this.gameObject.transform.position.y > -1.0f)
 						{
 							Destroy(this.gameObject.GetComponent<Drag>());
+							Cursor.visible = true;
 							GameObject.Find("Hint").transform.DOMove(new Vector3(-11.01f, 0.7f, 0f), 0.5f, false).SetEase(Ease.OutBack);
 							GameObject.Find("Scene5").GetComponent<Scene5>().SpoonMovePath();
 						}
@@ -315,6 +322,7 @@ public class Drag : MonoBehaviour
 								Debug.Log("item in plate");
 								Destroy(this.gameObject.GetComponent<Drag>());
 								Destroy(this.gameObject.GetComponent<BoxCollider>());
+								Cursor.visible = true;
 								GameManager.Instance.b_Dip = false;
 								GameObject.Find("Scene5").GetComponent<Scene5>().InToPlate(this.gameObject);
 								GameObject.Find("Hint").transform.DOMove(new Vector3(-11.01f, -0.7f, 0f), 0.5f, false).SetEase(Ease.OutBack);
@@ -326,7 +334,8 @@ public class Drag : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// Runs after a successful drop too; Destroy takes effect at frame end, so this still executes.
+	/// Runs only when the object is let go outside its targets: a drop destroys this component
+	/// before the release, so the drop shows the cursor again itself.
 	/// </summary>
 	private void OnMouseUp()
 	{
@@ -359,8 +368,7 @@ public class Drag : MonoBehaviour
 			this.transform.DORotate(new Vector3(0f, 0f, 105f), 0.4f).SetEase(Ease.OutBack);
 		}
 
-		// Puts the object back at its pick-up point even after a drop; the scene call triggered on
-		// drop takes over from here.
+		// Puts the object back at its pick-up point, as it was not dropped on a target.
 		this.gameObject.transform.position = GameManager.Instance.oldPos;
 	}
 }

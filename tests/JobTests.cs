@@ -17,6 +17,7 @@ public class JobTests : Play
 		{
 			Assert.True(Has<Drag>("Egg" + i));
 			Drag("Egg" + i, 0.9f, -1, 0.1f);
+			Assert.True(Cursor.visible);
 			Example.Wait(3.2f);
 			Assert.Equal("egg-2", SpriteOf("Egg" + i));
 			Example.Wait(1.2f);
