@@ -103,9 +103,7 @@ public class DragSpoon : MonoBehaviour
 	{
 		Cursor.visible = true;
 		
-		// Name check is lowercase "spoon", while MixComplete looks up "Spoon"; GameObject names
-		// are case-sensitive.
-		if(this.transform.name == "spoon")
+		if(this.transform.name == "Spoon")
 		{
 			this.gameObject.GetComponent<tk2dSprite>().SetSprite("speeon-2");
 			GameObject.Find("MixinginBowl").GetComponent<AudioSource>().Stop();

@@ -139,7 +139,12 @@ public class JobTests : Play
 		Near(-3.01281f, -1.935691f, Obj("Plate1").transform.position);
 
 		Start(5, 1);
+		Example.Send("Scene5", "SaltBack");
+		Example.Wait(2.1f);
 		Example.Send("Scene5", "SpoonMovePath");
+		Example.Press("Spoon");
+		Example.Release();
+		Assert.False(Playing("MixinginBowl"));
 		Example.Wait(5.1f);
 		Assert.Equal(1, Obj("FinalLayer").transform.localScale.x, 3);
 		Example.Wait(2);
