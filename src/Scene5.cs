@@ -123,7 +123,7 @@ public class Scene5 : MonoBehaviour
         // Chilli grows only to half size, unlike flour and bread, which reach full scale.
         GameObject.Find("RedChilli").transform.DOScale(new Vector3(0.5f, 0.5f, 0.5f), 2f).SetEase(Ease.OutBack).SetDelay(2f);
         obj.transform.DORotate(new Vector3(0, 0, 0), 1f).SetDelay(3f);
-        obj.transform.DOMove(new Vector3(-1.099607f, 0.2143297f, 0), 0.5f).SetEase(Ease.OutBack).SetDelay(4f).OnComplete(() =>
+        obj.transform.DOMove(new Vector3(1.96f, 0.35f, 0), 0.5f).SetEase(Ease.OutBack).SetDelay(4f).OnComplete(() =>
         {
             RedChilliBack();
         });
@@ -152,7 +152,7 @@ public class Scene5 : MonoBehaviour
         // Four loops of 0.5 s give about 2 s of shaking around the salt sound at 1 s.
         obj.transform.DOMoveY(-0.2f, 0.5f).SetLoops(4);
         obj.transform.DORotate(new Vector3(0, 0, 0), 1f).SetDelay(3f);
-        obj.transform.DOMove(new Vector3(-1.099607f, 0.2143297f, 0), 0.5f).SetEase(Ease.OutBack).SetDelay(4f).OnComplete(() =>
+        obj.transform.DOMove(new Vector3(0.3f, 0.35f, 0), 0.5f).SetEase(Ease.OutBack).SetDelay(4f).OnComplete(() =>
         {
             SaltBack();
         });
