@@ -32,8 +32,9 @@ public class Scene7 : MonoBehaviour {
 	{
 		 // Select is 1-based and indexes Drink.
 		 drink=(GameObject)Instantiate(Drink[Select-1]);
+		GameObject copy = drink;
 		drink.transform.SetParent(GameObject.Find("DrinksCollection").transform);
-		 drink.transform.DOMove(new Vector3(-4.047695f,-.522067f,0),1).SetEase(Ease.OutBounce).OnComplete(() => { ChangDrink(Select); });
+		 drink.transform.DOMove(new Vector3(-4.047695f,-.522067f,0),1).SetEase(Ease.OutBounce).OnComplete(() => { ChangDrink(Select, copy); });
 		drink.transform.DOScale(new Vector3(1, 1, 1), 1).SetEase(Ease.InOutBack);
 		GameObject.Find("Pick").GetComponent<AudioSource>().Play();
 	
@@ -47,11 +48,11 @@ public class Scene7 : MonoBehaviour {
 
 	}
 
-	void ChangDrink(int num)
+	void ChangDrink(int num, GameObject copy)
 	{
 
 		// The short delay lets the final tween frame finish before the copy is removed.
-		Destroy(drink,0.1f);
+		Destroy(copy,0.1f);
 		GameObject.Find("Drinks").GetComponent<tk2dSprite>().SetSprite("drink-"+num);
 		GameObject.Find("Drinks").transform.DOMove(new Vector3(-4.047695f,-.522067f,0),0);
 		StartCoroutine(NexBtnCall());
@@ -82,8 +83,9 @@ public class Scene7 : MonoBehaviour {
 	void SouceSelect(int Select)
 	{
 		Souces=(GameObject)Instantiate(Souce[Select-1]);
+		GameObject copy = Souces;
 		Souces.transform.SetParent(GameObject.Find("SoucesCollection").transform);
-		Souces.transform.DOMove(new Vector3(3.557075f,-2.019976f,0),1).SetEase(Ease.OutBounce).OnComplete(() => { ChangSouces(Select); });
+		Souces.transform.DOMove(new Vector3(3.557075f,-2.019976f,0),1).SetEase(Ease.OutBounce).OnComplete(() => { ChangSouces(Select, copy); });
 		Souces.transform.DOScale(new Vector3(1, 1, 1), 1).SetEase(Ease.InOutBack);
 		GameObject.Find("Pick").GetComponent<AudioSource>().Play();
 
@@ -96,10 +98,10 @@ public class Scene7 : MonoBehaviour {
 		
 	}
 	
-	void ChangSouces(int num)
+	void ChangSouces(int num, GameObject copy)
 	{
 		
-		Destroy(Souces,0.1f);
+		Destroy(copy,0.1f);
 		GameObject.Find("Souceag").GetComponent<tk2dSprite>().SetSprite("souce-"+ num);
 		GameObject.Find("Souceag2").GetComponent<tk2dSprite>().SetSprite("souce-"+ num);
 		GameObject.Find("Souceag").transform.DOMove(new Vector3(3.557075f,-2.019976f,0),0);
