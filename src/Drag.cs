@@ -199,7 +199,7 @@ public class Drag : MonoBehaviour
 							Destroy(this.gameObject.GetComponent<Drag>());
 							Cursor.visible = true;
 							GameObject.Find("Hint").transform.DOMove(new Vector3(-11.01f, 0.7f, 0f), 0.5f, false).SetEase(Ease.OutBack);
-							GameObject.Find("Scene5").GetComponent<Scene5>().FloarAdd(this.gameObject);
+							GameObject.Find("Scene5").GetComponent<Scene5>().FlourAdd(this.gameObject);
 						}
 					}
 				}

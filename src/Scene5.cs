@@ -38,7 +38,7 @@ public class Scene5 : MonoBehaviour
 
     }
 
-    public void FloarAdd(GameObject obj)
+    public void FlourAdd(GameObject obj)
     {
         // LocalAxisAdd tilts the bag by 75 degrees from its current angle instead of to an
         // absolute angle.
