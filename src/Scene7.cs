@@ -12,9 +12,9 @@ public class Scene7 : MonoBehaviour {
 	public GameObject[] Drink;
 	public GameObject[] Souce;
 	private GameObject drink;
-	private int Count;
+	private int drinkCount;
 	private GameObject Souces;
-	private int Count2;
+	private int souceCount;
 
 	// Use this for initialization
 	void Start () {
@@ -34,28 +34,28 @@ public class Scene7 : MonoBehaviour {
 		 drink=(GameObject)Instantiate(Drink[Select-1]);
 		GameObject copy = drink;
 		drink.transform.SetParent(GameObject.Find("DrinksCollection").transform);
-		 drink.transform.DOMove(new Vector3(-4.047695f,-.522067f,0),1).SetEase(Ease.OutBounce).OnComplete(() => { ChangDrink(Select, copy); });
+		 drink.transform.DOMove(new Vector3(-4.047695f,-.522067f,0),1).SetEase(Ease.OutBounce).OnComplete(() => { ChangeDrink(Select, copy); });
 		drink.transform.DOScale(new Vector3(1, 1, 1), 1).SetEase(Ease.InOutBack);
 		GameObject.Find("Pick").GetComponent<AudioSource>().Play();
 	
-		Count ++;
+		drinkCount ++;
 		// After the first pick, the old drink is moved out of the way instantly (duration 0) while
 		// the new copy flies in.
-		if(Count > 1)
+		if(drinkCount > 1)
 		{
 			GameObject.Find("Drinks").transform.DOMove(new Vector3(-6.35f,-.522067f,0),0);
 		}
 
 	}
 
-	void ChangDrink(int num, GameObject copy)
+	void ChangeDrink(int num, GameObject copy)
 	{
 
 		// The short delay lets the final tween frame finish before the copy is removed.
 		Destroy(copy,0.1f);
 		GameObject.Find("Drinks").GetComponent<tk2dSprite>().SetSprite("drink-"+num);
 		GameObject.Find("Drinks").transform.DOMove(new Vector3(-4.047695f,-.522067f,0),0);
-		StartCoroutine(NexBtnCall());
+		StartCoroutine(NextBtnCall());
 	}
 
 	void NextBar()
@@ -85,12 +85,12 @@ public class Scene7 : MonoBehaviour {
 		Souces=(GameObject)Instantiate(Souce[Select-1]);
 		GameObject copy = Souces;
 		Souces.transform.SetParent(GameObject.Find("SoucesCollection").transform);
-		Souces.transform.DOMove(new Vector3(3.557075f,-2.019976f,0),1).SetEase(Ease.OutBounce).OnComplete(() => { ChangSouces(Select, copy); });
+		Souces.transform.DOMove(new Vector3(3.557075f,-2.019976f,0),1).SetEase(Ease.OutBounce).OnComplete(() => { ChangeSouces(Select, copy); });
 		Souces.transform.DOScale(new Vector3(1, 1, 1), 1).SetEase(Ease.InOutBack);
 		GameObject.Find("Pick").GetComponent<AudioSource>().Play();
 
-		Count2 ++;
-		if(Count2 > 1)
+		souceCount ++;
+		if(souceCount > 1)
 		{
 			GameObject.Find("Souceag").transform.DOMove(new Vector3(6.78f,-2.019976f,0),0);
 			GameObject.Find("Souceag2").transform.DOMove(new Vector3(6.78f,-2.019976f,0),0);
@@ -98,7 +98,7 @@ public class Scene7 : MonoBehaviour {
 		
 	}
 	
-	void ChangSouces(int num, GameObject copy)
+	void ChangeSouces(int num, GameObject copy)
 	{
 		
 		Destroy(copy,0.1f);
@@ -106,11 +106,11 @@ public class Scene7 : MonoBehaviour {
 		GameObject.Find("Souceag2").GetComponent<tk2dSprite>().SetSprite("souce-"+ num);
 		GameObject.Find("Souceag").transform.DOMove(new Vector3(3.557075f,-2.019976f,0),0);
 		GameObject.Find("Souceag2").transform.DOMove(new Vector3(3.557075f,-2.019976f,0),0);
-		StartCoroutine(NexBtnCall());
+		StartCoroutine(NextBtnCall());
 	}
 
 
-	IEnumerator NexBtnCall()
+	IEnumerator NextBtnCall()
 	{
 		yield return new WaitForSeconds(.1f);
 		GameObject.Find("NextBar").transform.DOMoveX(3.56f,.5f).SetEase(Ease.OutBack);
