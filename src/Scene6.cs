@@ -59,7 +59,7 @@ public class Scene6 : MonoBehaviour
 				b_timeStart = true;
 			// The bar runs 4s to the left, 12s to the right and 4s further, and the pieces start
 			// changing when the 12s leg begins.
-			FirsMove();
+			FirstMove();
 
 		}
 
@@ -69,10 +69,10 @@ public class Scene6 : MonoBehaviour
 	
 		}
 
-		void FirsMove ()
+		void FirstMove ()
 		{
 			GameObject.Find ("Barmover").transform.DOLocalMoveX (-.77f, 4f, false).SetEase (Ease.Linear).OnComplete (SecondMove);
-			Debug.Log("FirsMove");
+			Debug.Log("FirstMove");
 		}
 
 
