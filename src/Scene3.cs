@@ -42,7 +42,7 @@ public class Scene3 : MonoBehaviour {
 		// Snaps the egg to the bowl edge before tilting it, so the rotation starts from a fixed
 		// spot whatever the drop point was.
 		obj.transform.position = new Vector3(2.587234f,-1.204187f,0);
-		obj.transform.DORotate(new Vector3(0,0,110),0.5f).SetEase(Ease.OutBack).OnComplete(()=>EggJump(obj));;
+		obj.transform.DORotate(new Vector3(0,0,110),0.5f).SetEase(Ease.OutBack).OnComplete(()=>EggJump(obj));
 	}
 
 	void EggJump(GameObject obj)

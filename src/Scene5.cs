@@ -222,7 +222,7 @@ public class Scene5 : MonoBehaviour
             // The piece can be dragged only after the final lift, so it can't be pulled out
             // mid-dip.
             AddDrag(obj);
-        }); ;
+        });
         GameObject.Find("Dip").GetComponent<AudioSource>().PlayDelayed(1.3f);
 
     }

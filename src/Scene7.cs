@@ -31,7 +31,7 @@ public class Scene7 : MonoBehaviour {
 	void DrinksSelect(int Select)
 	{
 		 // Select is 1-based and indexes Drink.
-		 drink=(GameObject)Instantiate(Drink[Select-1]);
+		 drink=Instantiate(Drink[Select-1]);
 		GameObject copy = drink;
 		drink.transform.SetParent(GameObject.Find("DrinksCollection").transform);
 		 drink.transform.DOMove(new Vector3(-4.047695f,-.522067f,0),1).SetEase(Ease.OutBounce).OnComplete(() => { ChangeDrink(Select, copy); });
@@ -82,7 +82,7 @@ public class Scene7 : MonoBehaviour {
 
 	void SouceSelect(int Select)
 	{
-		Souces=(GameObject)Instantiate(Souce[Select-1]);
+		Souces=Instantiate(Souce[Select-1]);
 		GameObject copy = Souces;
 		Souces.transform.SetParent(GameObject.Find("SoucesCollection").transform);
 		Souces.transform.DOMove(new Vector3(3.557075f,-2.019976f,0),1).SetEase(Ease.OutBounce).OnComplete(() => { ChangeSouces(Select, copy); });

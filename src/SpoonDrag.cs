@@ -36,8 +36,7 @@ public class SpoonDrag : MonoBehaviour
 						// offset is never assigned, so it stays zero and the piece follows the
 						// pointer exactly.
 						Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
-						Vector3 pos_move = new Vector3 (curPosition.x, curPosition.y, 0);;
-						transform.position = pos_move;
+						transform.position = new Vector3 (curPosition.x, curPosition.y, 0);
 			
 						// The plate area runs from x 0.05 to 5 and from y 0.592 to 2.657, in world
 						// units.
