@@ -3,8 +3,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 
 /// <summary>
-/// Plain class shared by all scenes; state lives for the whole run and is never reset by the code
-/// shown.
+/// Plain class shared by all scenes; its one instance lives for the whole run.
 /// </summary>
 public class GameManager
 {
